@@ -877,6 +877,11 @@ namespace ErrorSearch
             {
                 return;
             }
+            // Mono は Rows.Add の途中でも通知するため、名前の入ったチェック列だけを扱う
+            if ((e.ColumnIndex != enblColIdx) || (catFilterDGV.Rows[e.RowIndex].Cells["catNameCol"].Value == null))
+            {
+                return;
+            }
             m_CategoryFilter.SetCheckState( catFilterDGV.Rows[e.RowIndex].Cells["catNameCol"].Value.ToString(), (Boolean)catFilterDGV.Rows[e.RowIndex].Cells["catEnblCol"].Value);
             
             m_ModuleFilter.CategoryList = m_CategoryFilter.ListString;
@@ -914,7 +919,7 @@ namespace ErrorSearch
             {
                 return;
             }
-            InvertCheck(e, catFilterDGV.SelectedRows[0].Cells["catEnblCol"]);
+            InvertCheck(e, catFilterDGV.Rows[e.RowIndex].Cells["catEnblCol"]);
         }
 
         /// <summary>
@@ -953,6 +958,11 @@ namespace ErrorSearch
             {
                 return;
             }
+            // Mono は Rows.Add の途中でも通知するため、名前の入ったチェック列だけを扱う
+            if ((e.ColumnIndex != enblColIdx) || (modFilterDGV.Rows[e.RowIndex].Cells["modNameCol"].Value == null))
+            {
+                return;
+            }
             m_ModuleFilter.SetCheckState( modFilterDGV.Rows[e.RowIndex].Cells["modNameCol"].Value.ToString(), (Boolean)modFilterDGV.Rows[e.RowIndex].Cells["modEnblCol"].Value);
 
             if (!m_changeAllFlag)
@@ -976,7 +986,7 @@ namespace ErrorSearch
             {
                 return;
             }
-            InvertCheck(e, modFilterDGV.SelectedRows[0].Cells["modEnblCol"]);
+            InvertCheck(e, modFilterDGV.Rows[e.RowIndex].Cells["modEnblCol"]);
         }
 
         /// <summary>
