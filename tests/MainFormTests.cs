@@ -64,13 +64,14 @@ public class MainFormTests : IDisposable
 
         Find<Button>(form, "filterBtn").PerformClick();
         form.Bounds = new Rectangle(30, 40, 720, 500);
+        Find<Panel>(form, "searchResultPanel").Width = 400;
         form.Close();
         Settings.Default.Reload();
 
         form = Start();
         Assert.Equal(new Rectangle(30, 40, 720, 500), form.Bounds);
         Assert.True(Find<Panel>(form, "filterPanel").Visible);
-        Assert.Equal(380, Find<Panel>(form, "searchResultPanel").Width);
+        Assert.Equal(400, Find<Panel>(form, "searchResultPanel").Width);
     }
 
     [Fact]
