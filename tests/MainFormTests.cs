@@ -71,6 +71,7 @@ public class MainFormTests : IDisposable
         form = Start();
         Assert.Equal(new Rectangle(30, 40, 720, 500), form.Bounds);
         Assert.True(Find<Panel>(form, "filterPanel").Visible);
+        Assert.Equal(new[] { "System", "Storage", "Network" }, Names(form, "catFilterDGV"));
         Assert.Equal(400, Find<Panel>(form, "searchResultPanel").Width);
     }
 
