@@ -915,7 +915,7 @@ namespace ErrorSearch
                 return;
             }
             // チェックボックスをクリックしたのならスルー
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == enblColIdx)
             {
                 return;
             }
@@ -982,7 +982,7 @@ namespace ErrorSearch
                 return;
             }
             // チェックボックスをクリックしたのならスルー
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == enblColIdx)
             {
                 return;
             }
@@ -1047,7 +1047,7 @@ namespace ErrorSearch
             foreach (DataGridViewRow row in dgv.Rows)
             {
                 // チェックボックスセルの変更
-                row.Cells[0].Value = val;
+                row.Cells[enblColIdx].Value = val;
             }
             m_changeAllFlag = false;
         }
@@ -1064,12 +1064,12 @@ namespace ErrorSearch
             {
                 return;
             }
-            Boolean val = (Boolean)dgv.Rows[0].Cells[0].Value;
+            Boolean val = (Boolean)dgv.Rows[0].Cells[enblColIdx].Value;
             if (rowCount > 1)
             {
                 for (int i = 1; i < rowCount; i++)
                 {
-                    if (val != (Boolean)dgv.Rows[i].Cells[0].Value)
+                    if (val != (Boolean)dgv.Rows[i].Cells[enblColIdx].Value)
                     {
                         chk.CheckState = CheckState.Indeterminate;
                         return;
