@@ -818,25 +818,20 @@ namespace ErrorSearch
             // フィルタパネルを（表示から非表示に）変更した時にデータグリッドビューを更新
             if (!m_isNotFirst)
             {
-                int i = 0;
-                
                 foreach (KeyValuePair<string, bool> pair in m_CategoryFilter.DataList)
                 {
                     this.catFilterDGV.Rows.Add(new object[] {
                         pair.Value,
                         pair.Key
                     });
-                    i++;
                 }
                 
-                i = 0;
                 foreach (KeyValuePair<string, bool> pair in m_ModuleFilter.DataList)
                 {
                     this.modFilterDGV.Rows.Add(new object[] {
                         pair.Value,
                         pair.Key
                     });
-                    i++;
                 }
                 m_isNotFirst = true;
             }
@@ -888,14 +883,12 @@ namespace ErrorSearch
             m_ModuleFilter.UpdateList();
 
             this.modFilterDGV.Rows.Clear();
-            int i = 0;
             foreach ( KeyValuePair<string, bool> pair in m_ModuleFilter.DataList)
             {
                 this.modFilterDGV.Rows.Add(new object[] {
                     pair.Value,
                     pair.Key
                 });
-                i++;
             }
 
             if (!m_changeAllFlag)
