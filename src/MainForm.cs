@@ -604,15 +604,14 @@ namespace ErrorSearch
             }
 
             int dataNum = 0;
-            int[] filteredAry = new int[6];
-            int[] uIdAry = filteredAry;
+            int[] lengthAry = new int[6];
             int ret = 0;
             string lang = Thread.CurrentThread.CurrentUICulture.ToString();
             lang = (lang.Length == 2) ? lang : lang.Remove(2);
 
             try
             {
-                ret = ErrorLookup.SearchExecute(searchStr, m_ModuleFilter.ListString, m_CategoryFilter.ListString, lang, out dataNum, uIdAry);
+                ret = ErrorLookup.SearchExecute(searchStr, m_ModuleFilter.ListString, m_CategoryFilter.ListString, lang, out dataNum, lengthAry);
 
                 if (ret == -6)
                 {
@@ -643,7 +642,7 @@ namespace ErrorSearch
             }
 
             m_eInfoList = new ErrorInfo[dataNum];
-            ErrorLookup.AllocateStringData(ref m_eInfoList, filteredAry);
+            ErrorLookup.AllocateStringData(ref m_eInfoList, lengthAry);
 
             try
             {
