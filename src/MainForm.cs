@@ -572,20 +572,20 @@ namespace ErrorSearch
 
             // Get searching key (type a sting)
             string searchStr = eCodeText.Text;
-            int val;
-            uint val2;
+            int intVal;
+            uint uintVal;
             if (rdoDecimal.Checked)
             {
-                if (int.TryParse(searchStr, out val))
+                if (int.TryParse(searchStr, out intVal))
                 {
                     // Int
-                    searchStr = string.Format("0x{0:X8}", val);
+                    searchStr = string.Format("0x{0:X8}", intVal);
                     searchMode = SearchMode.Int;
                 }
-                else if (uint.TryParse(searchStr, out val2))
+                else if (uint.TryParse(searchStr, out uintVal))
                 {
                     // UInt
-                    searchStr = string.Format("0x{0:X8}", val2);
+                    searchStr = string.Format("0x{0:X8}", uintVal);
                     searchMode = SearchMode.UInt;
                 }
                 else
@@ -666,8 +666,7 @@ namespace ErrorSearch
                 {
                     try
                     {
-                        int val3 = Convert.ToInt32(errCode.Substring(2), 16);
-                        errCode = val3.ToString();
+                        errCode = Convert.ToInt32(errCode.Substring(2), 16).ToString();
                         m_eInfoList[count].errorCode.data = string.Format("{0}({1})", errCode, m_eInfoList[count].errorCode.data);
                     }
                     catch (Exception)
@@ -678,8 +677,7 @@ namespace ErrorSearch
                 {
                     try
                     {
-                        uint val4 = Convert.ToUInt32(errCode.Substring(2), 16);
-                        errCode = val4.ToString();
+                        errCode = Convert.ToUInt32(errCode.Substring(2), 16).ToString();
                         m_eInfoList[count].errorCode.data = string.Format("{0}({1})", errCode, m_eInfoList[count].errorCode.data);
                     }
                     catch (Exception)
